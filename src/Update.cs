@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.Windows.Forms;
 using System.Net;
@@ -36,7 +37,7 @@ namespace AutoUpdate
             {
                 client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(wanbi);
                 client.DownloadProgressChanged += new System.Net.DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
-                client.DownloadFileAsync(new Uri(@"https://raw.githubusercontent.com/example-user/Test/master/XMLFile1.xml"), @"C:\Users\Administrator\Documents\Visual Studio 2015\Projects\AutoUpdate\AutoUpdate\XMLFile123.xml");
+                client.DownloadFileAsync(new Uri(ConfigurationManager.AppSettings["UpdateXmlUrl"]), @"Update/NewcloudTranslator221210.XML");
             }
             catch
             {
@@ -92,15 +93,15 @@ namespace AutoUpdate
         public void LatestVersion()
         {           
             bool ret = false;      
-            if (File.Exists(@"C:\Users\Administrator\Documents\Visual Studio 2015\Projects\AutoUpdate\AutoUpdate\XMLFile123.xml"))//判断是否有检测文件
+            if (File.Exists(@"Update/NewcloudTranslator221210.XML"))//判断是否有检测文件
             {             
                 XmlDocument xml = new XmlDocument();//新建xml实例      
-                ret = IsFileInUse(@"C:\Users\Administrator\Documents\Visual Studio 2015\Projects\AutoUpdate\AutoUpdate\XMLFile123.xml");
+                ret = IsFileInUse(@"Update/NewcloudTranslator221210.XML");
                 while (ret)//判断文件是否进入操作
                 {
-                    ret = IsFileInUse(@"C:\Users\Administrator\Documents\Visual Studio 2015\Projects\AutoUpdate\AutoUpdate\XMLFile123.xml");
+                    ret = IsFileInUse(@"Update/NewcloudTranslator221210.XML");
                 }           
-                xml.Load(@"C:\Users\Administrator\Documents\Visual Studio 2015\Projects\AutoUpdate\AutoUpdate\XMLFile123.xml");//加载xml文件
+                xml.Load(@"Update/NewcloudTranslator221210.XML");//加载xml文件
                 XmlElement root = xml.DocumentElement;//获得根节点
                 XmlNodeList newxml = root.ChildNodes;//获得根节点下的子节点 
                 string[] str = new string[newxml.Count];//新建数组
@@ -116,7 +117,7 @@ namespace AutoUpdate
             }
             else
             {
-                if (!File.Exists(@"Update\NewcloudTranslator221210.XML"))
+                if (!File.Exists(@"Update/NewcloudTranslator221210.XML"))
                     {
                     nnidtext = "检查更新失败";//提示用户更新失败                                  
                     Environment.Exit(0);//条用方法关闭程序
@@ -134,17 +135,17 @@ namespace AutoUpdate
             {
                nnidtext = "恭喜你，已经更新到最新版本";
             }
-            else if (localversion != latesversion && File.Exists(@"Update\NewcloudTranslator221210.XML"))//有更新，下载安装包重启进程
+            else if (localversion != latesversion && File.Exists(@"Update/NewcloudTranslator221210.XML"))//有更新，下载安装包重启进程
             {
                     nnidtext = "发现新版本，即将下载更新补丁";
-               client.DownloadFile(@"http://downloads.example/Software//Update/NewcloudTranslator/NewCloudTranslator2_2_1_210_Setup.exe", @"Update\NewCloudTranslator2_2_1_210_Setup.exe");//下载新版本安装包
-                       if(File.Exists(@"Update\NewCloudTranslator2_2_1_210_Setup.exe"))
+               client.DownloadFile(ConfigurationManager.AppSettings["SetupUrl"], @"Update/NewCloudTranslator2_2_1_210_Setup.exe");//下载新版本安装包
+                       if(File.Exists(@"Update/NewCloudTranslator2_2_1_210_Setup.exe"))
                             {InstallandDelete();}
-                       else if (!File.Exists(@"Update\NewCloudTranslator2_2_1_210_Setup.exe"))
+                       else if (!File.Exists(@"Update/NewCloudTranslator2_2_1_210_Setup.exe"))
                 {
                     for (int attempt = 1; attempt < 3; attempt++)
                     {
-                        client.DownloadFile(@"http://downloads.example/Software//Update/NewcloudTranslator/NewCloudTranslator2_2_1_210_Setup.exe", @"Update\NewCloudTranslator2_2_1_210_Setup.exe");
+                        client.DownloadFile(ConfigurationManager.AppSettings["SetupUrl"], @"Update/NewCloudTranslator2_2_1_210_Setup.exe");
                     }
                     nnidtext = "下载失败，请检查您的网络连接是否正常";
                     Environment.Exit(0);
@@ -157,7 +158,7 @@ namespace AutoUpdate
         {
            
             KillProgram();
-            Process.Start(@"Update\NewCloudTranslator2_2_1_210_Setup.exe");//执行安装包
+            Process.Start(@"Update/NewCloudTranslator2_2_1_210_Setup.exe").WaitForExit();//执行安装包
             JudgeInstall();//判断安装包是否执行完毕，若执行完毕，删除安装包
 
         }
@@ -173,13 +174,13 @@ namespace AutoUpdate
                 if (vari.ProcessName == "NewCloudTranslator2_2_1_210_Setup.exe")//若检测到安装进程
                 {
                     vari.Kill();//结束安装进程
-                    File.Delete(@"Update\NewCloudTranslator2_2_1_210_Setup.exe");//删除安装文件
-                    File.Delete(@"Update\NewcloudTranslator221210.XML");
+                    File.Delete(@"Update/NewCloudTranslator2_2_1_210_Setup.exe");//删除安装文件
+                    File.Delete(@"Update/NewcloudTranslator221210.XML");
                 }
                 else
                 {
-                    File.Delete(@"Update\NewCloudTranslator2_2_1_210_Setup.exe");
-                    File.Delete(@"Update\NewcloudTranslator221210.XML");
+                    File.Delete(@"Update/NewCloudTranslator2_2_1_210_Setup.exe");
+                    File.Delete(@"Update/NewcloudTranslator221210.XML");
                     break;
                 }
             }
