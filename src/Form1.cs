@@ -19,13 +19,13 @@ namespace AutoUpdate
         {
             update.NowVersion();
             update.DownloadCheckUpdateXml();
-            label2.Text = update.nnidtext;
+            label2.Text = update.messagetext;
         }
 
         private void button1_Click(object sender, EventArgs e)
         {
             update.DownloadInstall();
-            label2.Text = update.nnidtext;
+            label2.Text = update.messagetext;
         }
     }
 }

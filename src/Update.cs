@@ -16,7 +16,7 @@ namespace AutoUpdate
 
         public string latesversion = null;
 
-        public string nnidtext = null;
+        public string messagetext = null;
 
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace AutoUpdate
             }
             catch
             {
-                nnidtext = "没有检测到更新";
+                messagetext = "没有检测到更新";
                 return;
             }
             LatestVersion();
@@ -119,7 +119,7 @@ namespace AutoUpdate
             {
                 if (!File.Exists(@"Update/NewcloudTranslator221210.XML"))
                     {
-                    nnidtext = "检查更新失败";//提示用户更新失败                                  
+                    messagetext = "检查更新失败";//提示用户更新失败                                  
                     Environment.Exit(0);//条用方法关闭程序
                 }
             }
@@ -133,11 +133,11 @@ namespace AutoUpdate
         {
             if (localversion== latesversion)//无更新提示用户
             {
-               nnidtext = "恭喜你，已经更新到最新版本";
+               messagetext = "恭喜你，已经更新到最新版本";
             }
             else if (localversion != latesversion && File.Exists(@"Update/NewcloudTranslator221210.XML"))//有更新，下载安装包重启进程
             {
-                    nnidtext = "发现新版本，即将下载更新补丁";
+                    messagetext = "发现新版本，即将下载更新补丁";
                client.DownloadFile(ConfigurationManager.AppSettings["SetupUrl"], @"Update/NewCloudTranslator2_2_1_210_Setup.exe");//下载新版本安装包
                        if(File.Exists(@"Update/NewCloudTranslator2_2_1_210_Setup.exe"))
                             {InstallandDelete();}
@@ -147,7 +147,7 @@ namespace AutoUpdate
                     {
                         client.DownloadFile(ConfigurationManager.AppSettings["SetupUrl"], @"Update/NewCloudTranslator2_2_1_210_Setup.exe");
                     }
-                    nnidtext = "下载失败，请检查您的网络连接是否正常";
+                    messagetext = "下载失败，请检查您的网络连接是否正常";
                     Environment.Exit(0);
                 }             
 
