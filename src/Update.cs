@@ -14,7 +14,7 @@ namespace AutoUpdate
 
         public string localversion = null;
 
-        public string latesversion = null;
+        public string latestversion = null;
 
         public string messagetext = null;
 
@@ -109,8 +109,8 @@ namespace AutoUpdate
                 foreach (XmlNode node in newxml)
                 {
     
-                    latesversion = node.InnerText;//取出各节点中的值
-                    str[t++] = latesversion;//给数组赋值
+                    latestversion = node.InnerText;//取出各节点中的值
+                    str[t++] = latestversion;//给数组赋值
                 }
                 Form1.a.label1.Text = str[0];
                 Form1.a.textBox1.Text = str[1];
@@ -131,11 +131,11 @@ namespace AutoUpdate
         /// </summary>
         public void DownloadInstall()//对比本地和远程版本，看有无更新
         {
-            if (localversion== latesversion)//无更新提示用户
+            if (localversion== latestversion)//无更新提示用户
             {
                messagetext = "恭喜你，已经更新到最新版本";
             }
-            else if (localversion != latesversion && File.Exists(@"Update/NewcloudTranslator221210.XML"))//有更新，下载安装包重启进程
+            else if (localversion != latestversion && File.Exists(@"Update/NewcloudTranslator221210.XML"))//有更新，下载安装包重启进程
             {
                     messagetext = "发现新版本，即将下载更新补丁";
                client.DownloadFile(ConfigurationManager.AppSettings["SetupUrl"], @"Update/NewCloudTranslator2_2_1_210_Setup.exe");//下载新版本安装包

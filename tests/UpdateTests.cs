@@ -43,12 +43,12 @@ namespace AutoUpdate.Tests
         [Fact]
         public void DownloadInstallNeedsANewVersionAndTheXml()
         {
-            var update = new Update { localversion = "2.2.1.210", latesversion = "2.2.1.210" };
+            var update = new Update { localversion = "2.2.1.210", latestversion = "2.2.1.210" };
             update.DownloadInstall();
             Assert.Equal("恭喜你，已经更新到最新版本", update.messagetext);
 
             File.Delete("Update/NewcloudTranslator221210.XML");
-            update = new Update { localversion = "2.2.1.200", latesversion = "2.2.1.210" };
+            update = new Update { localversion = "2.2.1.200", latestversion = "2.2.1.210" };
             update.DownloadInstall();
             Assert.Null(update.messagetext);
             Assert.Empty(Directory.GetFiles("Update"));
