@@ -168,12 +168,12 @@ namespace AutoUpdate
         /// </summary>
         public void JudgeInstall()
         {
-            Process[] psr = Process.GetProcesses();//获取程序中打开的进程
-            foreach (Process vari in psr)
+            Process[] processes = Process.GetProcesses();//获取程序中打开的进程
+            foreach (Process process in processes)
             {
-                if (vari.ProcessName == "NewCloudTranslator2_2_1_210_Setup.exe")//若检测到安装进程
+                if (process.ProcessName == "NewCloudTranslator2_2_1_210_Setup.exe")//若检测到安装进程
                 {
-                    vari.Kill();//结束安装进程
+                    process.Kill();//结束安装进程
                     File.Delete(@"Update/NewCloudTranslator2_2_1_210_Setup.exe");//删除安装文件
                     File.Delete(@"Update/NewcloudTranslator221210.XML");
                 }
@@ -192,13 +192,13 @@ namespace AutoUpdate
         /// </summary>
         public void KillProgram()
         {
-            Process[] psr = Process.GetProcesses();//获取系统中开启的进程         
-            foreach (Process vari in psr)//foreach连接
+            Process[] processes = Process.GetProcesses();//获取系统中开启的进程         
+            foreach (Process process in processes)//foreach连接
             {
-                if (vari.ProcessName == "新云翻译器")//检测有无进程名称
+                if (process.ProcessName == "新云翻译器")//检测有无进程名称
                 {
 
-                    vari.Kill();//结束进程
+                    process.Kill();//结束进程
 
                 }           
             }
