@@ -5,14 +5,14 @@ namespace AutoUpdate
 {
     public partial class Form1 : Form
     {
-        public static Form1 a;
+        public static Form1 instance;
 
         Update update = new Update();
 
         public Form1()
         {
             InitializeComponent();
-            a = this;
+            instance = this;
         }
 
         private void Form1_Load(object sender, EventArgs e)

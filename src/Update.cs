@@ -50,16 +50,16 @@ namespace AutoUpdate
         // 用于更新进度条相关的一些东西
         void client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
-            Form1.a.progressBar1.Minimum = 0;
-            Form1.a.progressBar1.Maximum = (int)e.TotalBytesToReceive;
-            Form1.a.progressBar1.Value = (int)e.BytesReceived;
-            Form1.a.label4.Text = e.ProgressPercentage + "%";
+            Form1.instance.progressBar1.Minimum = 0;
+            Form1.instance.progressBar1.Maximum = (int)e.TotalBytesToReceive;
+            Form1.instance.progressBar1.Value = (int)e.BytesReceived;
+            Form1.instance.label4.Text = e.ProgressPercentage + "%";
         }
 
         // 用于完毕时的一些东西
         void wanbi(Object sender, System.ComponentModel.AsyncCompletedEventArgs e)
         {
-            Form1.a.label3.Text = "下载完毕";
+            Form1.instance.label3.Text = "下载完毕";
         }
 
 
@@ -112,8 +112,8 @@ namespace AutoUpdate
                     latestversion = node.InnerText;//取出各节点中的值
                     str[t++] = latestversion;//给数组赋值
                 }
-                Form1.a.label1.Text = str[0];
-                Form1.a.textBox1.Text = str[1];
+                Form1.instance.label1.Text = str[0];
+                Form1.instance.textBox1.Text = str[1];
             }
             else
             {
