@@ -11,7 +11,7 @@ namespace AutoUpdate
         [STAThread]
         static void Main()
         {
-            // LatestVersion waits on the UI thread for the download; WebClient must not post its steps back to it
+            // DownloadCheckUpdateXml waits on the UI thread for the download; WebClient must not post its steps back to it
             WindowsFormsSynchronizationContext.AutoInstall = false;
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);

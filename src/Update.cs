@@ -37,10 +37,11 @@ namespace AutoUpdate
             {
                 client.DownloadFileCompleted += new System.ComponentModel.AsyncCompletedEventHandler(wanbi);
                 client.DownloadProgressChanged += new System.Net.DownloadProgressChangedEventHandler(client_DownloadProgressChanged);
-                client.DownloadFileAsync(new Uri(ConfigurationManager.AppSettings["UpdateXmlUrl"]), @"Update/NewcloudTranslator221210.XML");
+                client.DownloadFileTaskAsync(new Uri(ConfigurationManager.AppSettings["UpdateXmlUrl"]), @"Update/NewcloudTranslator221210.XML").Wait();//等待下载完成
             }
             catch
             {
+                File.Delete(@"Update/NewcloudTranslator221210.XML");//删除下载失败留下的文件
                 messagetext = "没有检测到更新";
                 return;
             }
@@ -51,7 +52,7 @@ namespace AutoUpdate
         void client_DownloadProgressChanged(object sender, DownloadProgressChangedEventArgs e)
         {
             Form1.instance.progressBar1.Minimum = 0;
-            Form1.instance.progressBar1.Maximum = (int)e.TotalBytesToReceive;
+            Form1.instance.progressBar1.Maximum = (int)Math.Max(e.TotalBytesToReceive, e.BytesReceived);
             Form1.instance.progressBar1.Value = (int)e.BytesReceived;
             Form1.instance.label4.Text = e.ProgressPercentage + "%";
         }
@@ -112,6 +113,7 @@ namespace AutoUpdate
                     latestversion = node.InnerText;//取出各节点中的值
                     str[t++] = latestversion;//给数组赋值
                 }
+                latestversion = str[0];//第一个节点是最新版本号
                 Form1.instance.label1.Text = str[0];
                 Form1.instance.textBox1.Text = str[1];
             }
@@ -120,6 +122,7 @@ namespace AutoUpdate
                 if (!File.Exists(@"Update/NewcloudTranslator221210.XML"))
                     {
                     messagetext = "检查更新失败";//提示用户更新失败                                  
+                    MessageBox.Show(messagetext);
                     Environment.Exit(0);//条用方法关闭程序
                 }
             }
@@ -146,6 +149,8 @@ namespace AutoUpdate
                     for (int attempt = 1; attempt < 3; attempt++)
                     {
                         client.DownloadFile(ConfigurationManager.AppSettings["SetupUrl"], @"Update/NewCloudTranslator2_2_1_210_Setup.exe");
+                        if (File.Exists(@"Update/NewCloudTranslator2_2_1_210_Setup.exe"))
+                            { InstallandDelete(); return; }
                     }
                     messagetext = "下载失败，请检查您的网络连接是否正常";
                     Environment.Exit(0);
@@ -171,7 +176,7 @@ namespace AutoUpdate
             Process[] processes = Process.GetProcesses();//获取程序中打开的进程
             foreach (Process process in processes)
             {
-                if (process.ProcessName == "NewCloudTranslator2_2_1_210_Setup.exe")//若检测到安装进程
+                if (process.ProcessName == "NewCloudTranslator2_2_1_210_Setup")//若检测到安装进程
                 {
                     process.Kill();//结束安装进程
                     File.Delete(@"Update/NewCloudTranslator2_2_1_210_Setup.exe");//删除安装文件

@@ -21,8 +21,19 @@ namespace AutoUpdate.Tests
             using (var form = new Form1())
             {
                 form.Show();
-                Assert.Equal("最新版本：2.2.1.210", form.label1.Text);
+                Assert.Equal("2.2.1.210", form.label1.Text);
                 Assert.Equal("修复了若干问题，提高了稳定性。", form.textBox1.Text);
+
+                var update = new Update();
+                update.DownloadCheckUpdateXml();
+                Assert.Equal("2.2.1.210", update.latestversion);
+
+                File.Move("web/XMLFile1.xml", "web/XMLFile1.xml.held");
+                update = new Update();
+                update.DownloadCheckUpdateXml();
+                File.Move("web/XMLFile1.xml.held", "web/XMLFile1.xml");
+                Assert.Equal("没有检测到更新", update.messagetext);
+                Assert.False(File.Exists("Update/NewcloudTranslator221210.XML"));
             }
         }
 
